@@ -23,6 +23,7 @@ public class mainmenu : MonoBehaviour
     {
         Admob.Instance().initAdmob("YOUR_ADMOB_BANNER_ID", "YOUR_ADMOB_INTERSTITIAL_ID");
         Admob.Instance().loadInterstitial();
+        Admob.Instance().interstitialClosed += AdClosed;
         StartAppWrapper.init();
         StartAppWrapper.loadAd();
         // Both settings persist across scene loads, so they are reset here in case an earlier
